@@ -191,6 +191,7 @@ public class PlayerController : MonoBehaviour
             Destroy(player);
             player.SetActive(false);
             isDead = true;
+            gameOver = true;
         }
 
         //If player hits wall
@@ -220,6 +221,7 @@ public class PlayerController : MonoBehaviour
             Destroy(player);
             player.SetActive(false);
             isDead = true;
+            gameOver = true;
         }
 
         if (other.gameObject.tag == "Item")

@@ -9,10 +9,11 @@ namespace TMPro
         // Custom text input validation function
         public override char Validate(ref string text, ref int pos, char ch)
         {
-            // Digits are kept and the caret moves one place; returning (char)0 rejects anything
+            // Digits are appended and the caret moves one place; returning (char)0 rejects anything
             // else.
             if (ch >= '0' && ch <= '9')
             {
+                text += ch;
                 pos += 1;
                 return ch;
             }
