@@ -28,13 +28,14 @@ public class UIManager : MonoBehaviour
         {
             Debug.Log("Escape key was pressed.");
 
-            // The SDK decides whether Escape exits; otherwise only a log line is written.
+            // The SDK's exit is used when it asks for it; otherwise the game quits itself.
             if (BrirevioSDK.GetInstance().ShouldUseSDKExit())
             {
                 BrirevioSDK.GetInstance().Exit();
             }
             else
             {
+                Application.Quit();
                 Debug.Log("Game exited");
             }
         }

@@ -222,13 +222,14 @@ public class JobTests
     }
 
     [Fact]
-    public void EscapeExitsOnlyWhenTheSdkAsks()
+    public void EscapeQuitsThroughTheSdkOrTheGame()
     {
         Play("Game");
         StringWriter log = CaptureLog();
         Run("key Escape");
         Assert.Contains("Game exited", log.ToString());
-        Assert.False(Engine.quit);
+        Assert.True(Engine.quit);
+        Play("Game");
         BrirevioSDK.GetInstance().useSDKExit = true;
         Run("key Escape");
         BrirevioSDK.GetInstance().useSDKExit = false;
