@@ -27,7 +27,7 @@ namespace com.brirevio.sdk
 			// Getters are called in item type, order id, product id, extension order, which
 			// differs from field order; the constructor takes productId before extension, so
 			// argument positions must match.
-			return new PurchaseInfo(javaObject.Call<string>("getItemType", new object[0]), javaObject.Call<string>("getCpOrderId", new object[0]), javaObject.Call<string>("getProductId", new object[0]), javaObject.Call<string>("getExtension", new object[0]));
+			return new PurchaseInfo(javaObject.Call<string>("getItemType"), javaObject.Call<string>("getCpOrderId"), javaObject.Call<string>("getProductId"), javaObject.Call<string>("getExtension"));
 		}
 	}
 }

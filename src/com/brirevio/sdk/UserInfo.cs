@@ -22,7 +22,7 @@ namespace com.brirevio.sdk
 		public static UserInfo FromJavaObject(AndroidJavaObject javaObject)
 		{
 			// Arguments follow the constructor order of id, name, then token.
-			return new UserInfo(javaObject.Call<string>("getUserId", new object[0]), javaObject.Call<string>("getUserName", new object[0]), javaObject.Call<string>("getUserToken", new object[0]));
+			return new UserInfo(javaObject.Call<string>("getUserId"), javaObject.Call<string>("getUserName"), javaObject.Call<string>("getUserToken"));
 		}
 	}
 }
