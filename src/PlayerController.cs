@@ -234,7 +234,7 @@ public class PlayerController : MonoBehaviour
             if (scoreNumber > 2)
             {
                 getDrag = GetComponent<Rigidbody2D>().drag;
-                rig.angularDrag = (((getDrag / 100) * 50)); //Gets the original drag and makes it 50% less
+                rig.angularDrag = (getDrag / 100) * 50; //Gets the original drag and makes it 50% less
             }
             
         }
@@ -246,8 +246,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        var movementX = movement.x;
-        Vector2 force = new Vector2(moveSpeed * movementX, 0);
+        Vector2 force = new Vector2(moveSpeed * movement.x, 0);
         rig.AddForce(force);
 
 
