@@ -30,7 +30,7 @@ namespace TMPro
                     case 1:
                         if (i == length)
                         {
-                            text += ch.ToString() + "";
+                            text += ch.ToString();
                         }
                         pos = 2;
                         break;
