@@ -11,7 +11,8 @@ public class ScoreManager : MonoBehaviour
 
     void Start()
     {
-        // The first instance stays; later ones never replace it.
+        // The first instance stays until a scene load destroys it; then the new scene's one
+        // takes over.
         if (instance == null)
         {
             instance = this;
